@@ -59,7 +59,7 @@ public class PlayerMovement : MonoBehaviour {
 		if(rolling > 0) {
 			rolling -= Time.deltaTime;
 		}
-		else if(Input.GetButtonDown("Fire2") && !myHealth.isHurt) {
+		else if(Input.GetButtonDown("Fire2") && !myHealth.isHurt && !GameController.Stats.inDialogue) {
 			
 			rolling = 1.0f;
 			// The roll adds a 20 unit push, but the speed limit below caps momentum at 15.
@@ -74,7 +74,7 @@ public class PlayerMovement : MonoBehaviour {
 		}
 		
 		//bump head
-		if(vertVel > 0 && controller.collisionFlags == CollisionFlags.Above)
+		if(vertVel > 0 && (controller.collisionFlags & CollisionFlags.Above) != 0)
 			vertVel = 0;
 		
 		//weight control when grounded / not grounded
@@ -96,7 +96,7 @@ public class PlayerMovement : MonoBehaviour {
 			// A constant downward push keeps the controller grounded each frame.
 			vertVel = -1 * baseGravity;
 			
-			if(Input.GetButtonDown("Jump") && !isRolling && !myHealth.isHurt) {
+			if(Input.GetButtonDown("Jump") && !isRolling && !myHealth.isHurt && !GameController.Stats.inDialogue) {
 				vertVel = jumpStr;
 				animator.SetBool("Jump", true);
 			}

@@ -9,7 +9,7 @@ namespace UnityEngine {
 		public float radius = 0.5f; // (host) the sphere that triggers test
 	}
 	
-	public enum CollisionFlags { None, Sides, Above, Below }
+	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 } // bits, combined on contact
 	
 	public class CharacterController : Collider {
 		public bool isGrounded;
