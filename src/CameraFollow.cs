@@ -11,10 +11,9 @@ public class CameraFollow : MonoBehaviour {
 	
 	// Update is called once per frame
 	void LateUpdate () {
-		Vector3 a = target.position;
 		// Stops following once the target falls below -10, so the camera holds its view during a
 		// fall.
-		if (a.y > -10)
+		if (target.position.y > -10)
 		{
 			// Fixed offset of 30 up and 20 back, paired with the 55 degree tilt set in Start.
 			transform.position = new Vector3(target.position.x, target.position.y + 30, target.position.z - 20);

@@ -14,8 +14,7 @@ public class GroundFire : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider col) {
 		if(col.CompareTag("Player")) {
-			Health m = col.GetComponent<Health>();
-			m.Damage(1);
+			col.GetComponent<Health>().Damage(1);
 		}
 	}
 	
