@@ -20,10 +20,10 @@ public class AttackBox : MonoBehaviour {
 		}
 		else {
 			if(col.CompareTag("Player")) {
-				Health enemy = col.GetComponent<Health>();
+				Health playerHealth = col.GetComponent<Health>();
 				
-				if(enemy) {
-					enemy.Damage(1);
+				if(playerHealth) {
+					playerHealth.Damage(1);
 				}
 			}
 		}
