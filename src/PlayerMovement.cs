@@ -10,7 +10,7 @@ public class PlayerMovement : MonoBehaviour {
 	float jumpStr = 25;
 	float moveSpeed = 15;
 	
-	Vector3 momentum = new Vector3(0,0,0);
+	Vector3 momentum = Vector3.zero;
 	
 	bool jumping;
 	 
