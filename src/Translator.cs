@@ -19,8 +19,8 @@ public class Translator : MonoBehaviour {
 	void Update () {
 		if(showMessage) {
 			timer-=Time.deltaTime;
-			// Waits half a second before accepting a dismiss, so the click that started nothing
-			// skips it.
+			// Waits half a second before accepting a dismiss, so a Fire1 already held on arrival
+			// doesn't skip the message.
 			if(timer < 0) {
 				if(Input.GetButton("Fire1")) {
 					GameController.Stats.inDialogue = false;

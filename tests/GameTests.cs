@@ -1,4 +1,4 @@
-// One test for each job in ../shared/jobs.md, through the example's levels, then the rules they
+// One test for each of the game's jobs, through the example's levels, then the rules they
 // rest on. They share the engine's static state, so they run one at a time from a reset engine.
 using System;
 using UnityEngine;
